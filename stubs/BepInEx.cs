@@ -1,0 +1,45 @@
+// Stand-in for BepInEx, the mod loader, which can't be had here: only what the plug-in calls.
+using System;
+using UnityEngine;
+
+namespace BepInEx
+{
+    public class BepInPlugin : Attribute
+    {
+        public string Name { get; }
+
+        public BepInPlugin(string GUID, string Name, string Version)
+        {
+            this.Name = Name;
+        }
+    }
+
+    public class BaseUnityPlugin : MonoBehaviour
+    {
+        protected Logging.ManualLogSource Logger { get; }
+
+        protected BaseUnityPlugin()
+        {
+            Logger = new Logging.ManualLogSource(((BepInPlugin)Attribute.GetCustomAttribute(GetType(), typeof(BepInPlugin))).Name);
+        }
+    }
+}
+
+namespace BepInEx.Logging
+{
+    public class ManualLogSource
+    {
+        private readonly string sourceName;
+
+        public ManualLogSource(string sourceName)
+        {
+            this.sourceName = sourceName;
+        }
+
+        public void LogInfo(object data) => Log("Info", data);
+        public void LogMessage(object data) => Log("Message", data);
+        public void LogError(object data) => Log("Error", data);
+
+        private void Log(string level, object data) => Console.WriteLine("[" + level + ":" + sourceName + "] " + data);
+    }
+}
