@@ -19,7 +19,7 @@ namespace ShesDefrosting
         public static AudioClip introAudio;
         public static AudioClip loopAudio;
         private static readonly Harmony Harmony = new Harmony(MyGUID);
-        public static ManualLogSource Log = new ManualLogSource(PluginName);
+        public static ManualLogSource Log = BepInEx.Logging.Logger.CreateLogSource(PluginName);
 
         internal static Assembly thisAssembly = Assembly.GetExecutingAssembly();
 

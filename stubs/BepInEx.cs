@@ -27,6 +27,11 @@ namespace BepInEx
 
 namespace BepInEx.Logging
 {
+    public static class Logger
+    {
+        public static ManualLogSource CreateLogSource(string sourceName) => new ManualLogSource(sourceName);
+    }
+
     public class ManualLogSource
     {
         private readonly string sourceName;
