@@ -9,7 +9,7 @@ namespace ShesDefrosting.Patches
     {
         [HarmonyPatch(nameof(SceneHelper.OnSceneLoaded))]
         [HarmonyPostfix]
-        public static void OnSceneLoadedPrefix()
+        public static void OnSceneLoadedPostfix()
         {
             string scene = SceneHelper.CurrentScene;
             // Reset on every other scene so the hat patch stops treating later levels as the boss
