@@ -45,7 +45,6 @@ namespace ShesDefrosting.Patches
             // fix audio
             speaker.clip = Plugin.introAudio;
             speaker.loop = false; // make it not loop
-            MusicManager musicManager = MonoSingleton<MusicManager>.Instance;
             // With a 10 s intro clip the activator fires at 9.5 s, so the loop takes over half a
             // second before the intro ends.
             objAct.delay = Plugin.introAudio.length - 0.5f; // start to fade in the music 500ms from the clip end
