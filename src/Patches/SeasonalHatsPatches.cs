@@ -16,10 +16,10 @@ namespace ShesDefrosting.Patches
                 return; // make sure it only runs on 4-2
             
             // avoid inserting things into things that aren't 4-2 bosses
-            Sisyphus _sisyphus = __instance.GetComponentInParent<Sisyphus>();
+            Sisyphus sisyphus = __instance.GetComponentInParent<Sisyphus>();
             // GetComponentInParent also checks this object itself; hats not under a Sisyphus are
             // left alone.
-            if (_sisyphus == null)
+            if (sisyphus == null)
                 return;
             
             int currentMonth = __instance.time.Month;
