@@ -20,7 +20,7 @@ namespace BepInEx
 
         protected BaseUnityPlugin()
         {
-            Logger = new Logging.ManualLogSource(((BepInPlugin)Attribute.GetCustomAttribute(GetType(), typeof(BepInPlugin))).Name);
+            Logger = Logging.Logger.CreateLogSource(((BepInPlugin)Attribute.GetCustomAttribute(GetType(), typeof(BepInPlugin))).Name);
         }
     }
 }
